@@ -18,7 +18,6 @@ using ELVABEX.Web.Models.Model.HospitalModel;
 using ELVABEX.Web.Models.Model.MasterModel;
 using ELVABEX.Web.Models.Model.PoliceStationModel;
 using ELVABEX.Web.Models.Model.ReportsModel;
-using ELVABEX.Web.Models.Model.RoleModel;
 using ELVABEX.Web.Models.Model.RoutePlanModel;
 using ELVABEX.Web.Models.Model.RouteVisitModel;
 using ELVABEX.Web.Models.Model.StateModel;

@@ -3,10 +3,12 @@ using ELVABEX.Web.BusinessLayer.Interface;
 using ELVABEX.Web.Helper.Helper;
 using ELVABEX.Web.Helper.Rest;
 using ELVABEX.Web.Models.Model;
-using ELVABEX.Web.Models.Model.KYCModel;
 using ELVABEX.Web.Models.Model.UserModel;
+using RestSharp;
 using System;
+using System.Collections.Generic;
 using System.Configuration;
+using System.Net;
 using System.Data.SqlClient;
 namespace ELVABEX.Web.BusinessLayer.Implementation
 {
@@ -18,6 +20,16 @@ namespace ELVABEX.Web.BusinessLayer.Implementation
         /// the type fail to initialize.
         /// </summary>
         static string APIURL = ConfigurationManager.AppSettings["APIURL"].ToString();
+        public string Token = string.Empty;
+        protected UserDetails userDetails { get; set; }
+        public UserRepository()
+        {
+            if (SessionHelper.SessionGetObject<UserDetails>("UserDetailsModel") != null)
+            {
+                userDetails = SessionHelper.SessionGetObject<UserDetails>("UserDetailsModel");
+                Token = userDetails.Token;
+            }
+        }
         #endregion
 
         #region Read
@@ -46,6 +58,33 @@ namespace ELVABEX.Web.BusinessLayer.Implementation
             FrameworkLog.Logger.Info("API Ed Done :.................");
             return userDetailsWithToken;
         }  
+        #endregion
+
+        #region User Region
+        public List<UserDetails> GetAllUserDetails(UserDetails model)
+        {
+            List<UserDetails> objUserDetails = null;
+            IRestResponse objResponse = APIExecutor<UserDetails>.Post(APIURL + "Masters/GetAllUserDetails", model, Token);
+            if (objResponse != null && objResponse.StatusCode == HttpStatusCode.OK)
+            {
+                objUserDetails = APIResponse<UserDetails>.GetListResponse(objResponse.Content);
+            }
+            return objUserDetails;
+        }
+        public bool SubmitUserDetails(UserDetails model, string cmd)
+        {
+            bool status = false;
+            IRestResponse objResponse = APIExecutor<UserDetails>.Post(APIURL + "Masters/SubmitUserDetails?cmd=" + cmd, model, Token);
+            if (objResponse != null && objResponse.StatusCode == HttpStatusCode.OK)
+            {
+                dynamic stuff = JsonConvert.DeserializeObject(objResponse.Content.ToString());
+                if (stuff != null)
+                {
+                    status = true;
+                }
+            }
+            return status;
+        }
         #endregion
     }
 }

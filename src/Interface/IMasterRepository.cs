@@ -12,7 +12,6 @@ using ELVABEX.Web.Models.Model.CompanyModel;
 using ELVABEX.Web.Models.Model.CheckListReportsModel;
 using ELVABEX.Web.Models.Model.RoutePlanModel;
 using ELVABEX.Web.Models.Model.RouteVisitModel;
-using ELVABEX.Web.Models.Model.RoleModel;
 using ELVABEX.Web.Models.Model.DashboardModel;
 using ELVABEX.Web.Models.Model.ReportsModel;
 

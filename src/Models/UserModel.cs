@@ -1,0 +1,7 @@
+namespace ELVABEX.Web.Models.Model.UserModel
+{
+    public class UserDetails
+    {
+        public string Token { get; set; }
+    }
+}
