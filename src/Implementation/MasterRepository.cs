@@ -147,7 +147,7 @@ namespace ELVABEX.Web.BusinessLayer.Implementation
         public bool SubmitDistrict(DistrictDetails model, ref string msg) 
         {
             bool status = false;
-            IRestResponse objResponse = APIExecutor<DistrictDetails>.Post(ConfigurationManager.AppSettings["APIURL"].ToString() + "Masters/SubmitDistrictDetails", model);
+            IRestResponse objResponse = APIExecutor<DistrictDetails>.Post(ConfigurationManager.AppSettings["APIURL"].ToString() + "Masters/SubmitDistrictDetails", model,Token);
             if (objResponse != null && objResponse.StatusCode == HttpStatusCode.OK)
             {
                 dynamic stuff = JsonConvert.DeserializeObject(objResponse.Content.ToString());
@@ -315,7 +315,7 @@ namespace ELVABEX.Web.BusinessLayer.Implementation
             List<RoutePlanDetails> objRoutePlanDetails = null;
             Dictionary<string, object> Param = new Dictionary<string, object>();
             Param.Add("id", ID);
-            IRestResponse objResponse = APIExecutor.Get(ConfigurationManager.AppSettings["APIURL"].ToString() + "Masters/Get_ELVABEX_routeDetailById", Token);
+            IRestResponse objResponse = APIExecutor.Get(ConfigurationManager.AppSettings["APIURL"].ToString() + "Masters/Get_ELVABEX_routeDetailById", Param, Token);
             if (objResponse != null && objResponse.StatusCode == HttpStatusCode.OK)
             {
                 objRoutePlanDetails = APIResponse<RoutePlanDetails>.GetListResponse(objResponse.Content);
@@ -328,7 +328,7 @@ namespace ELVABEX.Web.BusinessLayer.Implementation
             List<RouteVisitDetails> objRouteVisitDetails = null;
             Dictionary<string, object> Param = new Dictionary<string, object>();
             Param.Add("id", ID);
-            IRestResponse objResponse = APIExecutor.Get(ConfigurationManager.AppSettings["APIURL"].ToString() + "Masters/Get_ShowRouteVisitdataIngv", Token);
+            IRestResponse objResponse = APIExecutor.Get(ConfigurationManager.AppSettings["APIURL"].ToString() + "Masters/Get_ShowRouteVisitdataIngv", Param, Token);
             if (objResponse != null && objResponse.StatusCode == HttpStatusCode.OK)
             {
                 objRouteVisitDetails = APIResponse<RouteVisitDetails>.GetListResponse(objResponse.Content);
@@ -846,6 +846,7 @@ namespace ELVABEX.Web.BusinessLayer.Implementation
             IRestResponse objResponse = APIExecutor.Get(ConfigurationManager.AppSettings["APIURL"].ToString() + "Masters/Submit_ELVABEX_foSiteVisitJson", Param, Token);
             if (objResponse != null && objResponse.StatusCode == HttpStatusCode.OK)
             {
+                Getstatus = APIResponse<string>.GetListResponse(objResponse.Content);
             }
             return Getstatus;
         }
