@@ -15,7 +15,8 @@ namespace ELVABEX.Web.Helper.Rest
 
         /// <summary>
         /// Each entry of param goes as a query parameter; a value that is neither a string nor a
-        /// primitive goes as its JSON text.
+        /// primitive goes as its JSON text. Values are escaped here: RestSharp's own encoding goes
+        /// through System.Web's HttpUtility, which on Mono swaps in the web configuration.
         /// </summary>
         public static IRestResponse Get(string url, Dictionary<string, object> param, string token)
         {
@@ -26,7 +27,7 @@ namespace ELVABEX.Web.Helper.Rest
                 string text = value == null || value is string || value.GetType().IsPrimitive
                     ? Convert.ToString(value, CultureInfo.InvariantCulture)
                     : JsonConvert.SerializeObject(value);
-                request.AddQueryParameter(item.Key, text);
+                request.AddQueryParameter(item.Key, Uri.EscapeDataString(text), false);
             }
             request.AddHeader("Authorization", "Bearer " + token);
             return new RestClient(url).Execute(request);
