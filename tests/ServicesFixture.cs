@@ -1,6 +1,7 @@
 using ELVABEX.Web.BusinessLayer.Implementation;
 using ELVABEX.Web.Models.Model;
 using ElvabexApi;
+using SqlServer;
 using System;
 using System.IO;
 using System.Linq;
@@ -12,18 +13,21 @@ namespace ELVABEX.Web.BusinessLayer.Tests
     public class ServicesCollection : ICollectionFixture<ServicesFixture> { }
 
     /// <summary>
-    /// Starts the REST stand-in once for the test run on the tests' APIURL port and signs in.
+    /// Starts the REST and SQL Server stand-ins once for the test run on the ports of the tests'
+    /// APIURL and ConString, and signs in.
     /// </summary>
     public class ServicesFixture : IDisposable
     {
         public readonly string DataFolder = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data");
         public readonly ElvabexApiServer Api;
+        public readonly TdsServer Sql = new TdsServer(18433);
         public readonly string Token;
 
         public ServicesFixture()
         {
             Api = new ElvabexApiServer(18081, DataFolder);
             Api.Start();
+            Sql.Start();
             Token = new UserRepository().ValidateUser(new Login { UserName = "admin", Password = "secret" }).Result.Token;
         }
 
@@ -52,6 +56,7 @@ namespace ELVABEX.Web.BusinessLayer.Tests
         public void Dispose()
         {
             Api.Stop();
+            Sql.Stop();
         }
     }
 }
