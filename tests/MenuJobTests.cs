@@ -24,13 +24,6 @@ namespace ELVABEX.Web.BusinessLayer.Tests
             return menus.GetSubMenuDetails(new SubMenuDetails { Type = "SELECT" }).Single(s => s.Submenuname == name);
         }
 
-        private void Grant(int user, MainMenu main, params SubMenuDetails[] subs)
-        {
-#pragma warning disable CS0612
-            menus.SubmitUserMenuRightsDetails(new UserMenuRightsDetails { Type = "INSERT", Id = user, MenuID = main.MenuId, SubMenuIds = string.Join(",", subs.Select(s => s.SubmenuId)), IsActive = true, CreatedBy = 1 }, user, ref msg);
-#pragma warning restore CS0612
-        }
-
         [Fact]
         public void MainMenus()
         {
@@ -56,7 +49,7 @@ namespace ELVABEX.Web.BusinessLayer.Tests
         {
             MainMenu main = SaveMainMenu("Tracking");
             SubMenuDetails live = SaveSubMenu(main, "Live");
-            SubMenuDetails offline = SaveSubMenu(main, "Offline");
+            SaveSubMenu(main, "Offline");
 #pragma warning disable CS0612
             Assert.Equal("Saved Successfully", menus.SubmitUserMenuRightsDetails(new UserMenuRightsDetails { Type = "INSERT", Id = 21, MenuID = main.MenuId, SubMenuIds = live.SubmenuId.ToString(), IsActive = true, CreatedBy = 1 }, 21, ref msg));
 #pragma warning restore CS0612
@@ -72,7 +65,9 @@ namespace ELVABEX.Web.BusinessLayer.Tests
         {
             MainMenu main = SaveMainMenu("Dashboard");
             SubMenuDetails sub = SaveSubMenu(main, "Figures");
-            Grant(31, main, sub);
+#pragma warning disable CS0612
+            menus.SubmitUserMenuRightsDetails(new UserMenuRightsDetails { Type = "INSERT", Id = 31, MenuID = main.MenuId, SubMenuIds = sub.SubmenuId.ToString(), IsActive = true, CreatedBy = 1 }, 31, ref msg);
+#pragma warning restore CS0612
             List<Menu> left = menus.GetDynamicLeftMenuList("31", 0).ToList();
             Assert.Equal(new[] { "Dashboard:0:/Dashboard", "Figures:" + main.MenuId + ":/Figures" }, left.Select(m => m.MenuName + ":" + m.ParentID + ":" + m.PageURL));
             Assert.Empty(menus.GetDynamicLeftMenuList("32", 0));

@@ -13,16 +13,8 @@ namespace Microsoft.ApplicationBlocks.Data
         public static SqlDataReader ExecuteReader(string connectionString, CommandType commandType, string commandText, params SqlParameter[] commandParameters)
         {
             SqlConnection conn = new SqlConnection(connectionString);
-            try
-            {
-                conn.Open();
-                return CreateCommand(conn, commandType, commandText, commandParameters).ExecuteReader(CommandBehavior.CloseConnection);
-            }
-            catch
-            {
-                conn.Dispose();
-                throw;
-            }
+            conn.Open();
+            return CreateCommand(conn, commandType, commandText, commandParameters).ExecuteReader(CommandBehavior.CloseConnection);
         }
 
         public static int ExecuteNonQuery(string connectionString, CommandType commandType, string commandText, params SqlParameter[] commandParameters)
@@ -37,8 +29,7 @@ namespace Microsoft.ApplicationBlocks.Data
         private static SqlCommand CreateCommand(SqlConnection conn, CommandType commandType, string commandText, SqlParameter[] commandParameters)
         {
             SqlCommand cmd = new SqlCommand(commandText, conn) { CommandType = commandType };
-            if (commandParameters != null)
-                cmd.Parameters.AddRange(commandParameters);
+            cmd.Parameters.AddRange(commandParameters);
             return cmd;
         }
     }

@@ -24,11 +24,6 @@ namespace SqlServer
                 Types.Add((Type)columns[i + 1]);
             }
         }
-
-        public Type TypeOf(string column)
-        {
-            return Types[Columns.IndexOf(column)];
-        }
     }
 
     public class MenuDatabase

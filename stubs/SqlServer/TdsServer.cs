@@ -185,7 +185,7 @@ namespace SqlServer
                     int size = r.ReadByte();
                     if (size == 0) return null;
                     if (type == 0x68) return r.ReadByte() != 0;
-                    return size == 8 ? (object)r.ReadInt64() : size == 2 ? r.ReadInt16() : size == 1 ? r.ReadByte() : r.ReadInt32();
+                    return r.ReadInt32();
                 case 0xE7: // NVARCHAR
                 case 0xA7: // BIGVARCHAR
                     r.ReadUInt16();
@@ -202,14 +202,13 @@ namespace SqlServer
         private static void WriteRows(TokenWriter w, ResultSet result)
         {
             w.Byte(0x81).Short(result.Columns.Count);
-            foreach (string column in result.Columns)
+            for (int i = 0; i < result.Columns.Count; i++)
             {
                 w.Int(0).Short(1);
-                Type type = result.TypeOf(column);
-                if (type == typeof(int)) w.Byte(0x26).Byte(4);
-                else if (type == typeof(bool)) w.Byte(0x68).Byte(1);
+                if (result.Types[i] == typeof(int)) w.Byte(0x26).Byte(4);
+                else if (result.Types[i] == typeof(bool)) w.Byte(0x68).Byte(1);
                 else w.Byte(0xE7).Short(8000).Bytes(Collation);
-                w.Byte((byte)column.Length).Bytes(Encoding.Unicode.GetBytes(column));
+                w.Byte((byte)result.Columns[i].Length).Bytes(Encoding.Unicode.GetBytes(result.Columns[i]));
             }
             foreach (object[] row in result.Rows)
             {
@@ -219,8 +218,7 @@ namespace SqlServer
                     object value = row[i];
                     if (value is int) w.Byte(4).Int((int)value);
                     else if (value is bool) w.Byte(1).Byte((byte)((bool)value ? 1 : 0));
-                    else if (value == null && result.TypeOf(result.Columns[i]) == typeof(string)) w.Short(0xFFFF);
-                    else if (value == null) w.Byte(0);
+                    else if (value == null) w.Short(0xFFFF);
                     else
                     {
                         byte[] text = Encoding.Unicode.GetBytes((string)value);
