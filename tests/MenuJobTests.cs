@@ -1,4 +1,5 @@
 using ELVABEX.Web.BusinessAccessLayer.Repository;
+using ELVABEX.Web.BusinessLayer.Repository.DataBase.Constants;
 using ELVABEX.Web.Models.Model.MenuModel;
 using System.Collections.Generic;
 using System.Linq;
@@ -58,6 +59,15 @@ namespace ELVABEX.Web.BusinessLayer.Tests
             List<Menu_SubMenu> check = menus.CHECKSUBMENURIGHTSINFO(new MainMenu { MenuId = main.MenuId });
             Assert.Equal(new[] { "Live" }, check.Where(s => s.CheckedStatus).Select(s => s.Submenuname));
             Assert.Equal(new[] { "Live", "Offline" }, check.Select(s => s.Submenuname));
+            string conString = AppKey.DbConnectionString;
+            AppKey.DbConnectionString = "Data Source=127.0.0.1,1;User ID=elvabex;Password=elvabex;Connect Timeout=1";
+            try
+            {
+#pragma warning disable CS0612
+                Assert.Equal("{'Result':'e' ,'Message':'Internal Server Error. Please try again' }", menus.SubmitUserMenuRightsDetails(new UserMenuRightsDetails { Type = "INSERT" }, 21, ref msg));
+#pragma warning restore CS0612
+            }
+            finally { AppKey.DbConnectionString = conString; }
         }
 
         [Fact]

@@ -282,9 +282,8 @@ namespace ELVABEX.Web.BusinessLayer.Repository.DataBase
             }
             catch (Exception exc)
             {
-                // The error text includes the stack trace and is returned to the caller in the
-                // Message field.
-                result = "{'Result':'e' ,'Message':'" + exc.Message + "####" + exc.StackTrace + "' }";
+                // The caller gets the default text; the error itself goes to the log only.
+                result = "{'Result':'e' ,'Message':'Internal Server Error. Please try again' }";
                 model.Message = result;
                 Msg = result;
                 FrameworkLog.Logger.Error(exc.Message + ":- ", MethodBase.GetCurrentMethod().Name);
