@@ -53,7 +53,7 @@ namespace ELVABEX.Web.BusinessLayer.Implementation
             }
             catch (Exception e)
             {
-                Console.WriteLine(e.Message);
+                FrameworkLog.Logger.Error(e.Message + ":- ", nameof(ValidateUser));
             }
             FrameworkLog.Logger.Info("API Ed Done :.................");
             return userDetailsWithToken;

@@ -43,8 +43,8 @@ namespace ELVABEX.Web.BusinessLayer.Repository.DataBase
             }
             catch (Exception exc)
             {
-                // Errors are logged only, so a failed read looks like a user with fewer or no
-                // menus.
+                // A failed read gives null, as the other reads here do, not a partial or empty list.
+                userMenus = null;
                 FrameworkLog.Logger.Error(exc.Message + ":- ", MethodBase.GetCurrentMethod().Name);
             }
             return userMenus;

@@ -34,8 +34,9 @@ namespace ELVABEX.Web.BusinessAccessLayer.Repository
                     res.Message = "Not Found";
                 }
             }
-            catch (System.Exception)
+            catch (System.Exception exc)
             {
+                FrameworkLog.Logger.Error(exc.Message + ":- ", nameof(GetDynamicLeftMenuList));
             }
             return data;
         }
