@@ -57,24 +57,24 @@ namespace ELVABEX.Web.BusinessLayer.Implementation
         protected UserDetails userDetails { get; set; }
         public List<CountryDetailsModel> BindCountryData(int ID, string searchData)
         {
-            List<CountryDetailsModel> objContractAreaDetail = null;
+            List<CountryDetailsModel> objCountryDetails = null;
             Dictionary<string, object> Param = new Dictionary<string, object>();
             Param.Add("id", ID);
             IRestResponse objResponse = APIExecutor.Get(ConfigurationManager.AppSettings["APIURL"].ToString() + "Masters/GetCountryDetails", Param,Token);
             if (objResponse != null && objResponse.StatusCode == HttpStatusCode.OK)
             {
-                objContractAreaDetail = APIResponse<CountryDetailsModel>.GetListResponse(objResponse.Content);
+                objCountryDetails = APIResponse<CountryDetailsModel>.GetListResponse(objResponse.Content);
                 // The filter runs only on a successful response and only for a non-empty search.
                 // The search is trimmed first, so "  Ind" matches names starting with "Ind".
                 // StartsWith is case- and culture-sensitive here, and a row whose COUNTRYNAME is
                 // null throws.
                 if (!string.IsNullOrEmpty(searchData))
                 {
-                    objContractAreaDetail = objContractAreaDetail.Where(m => m.COUNTRYNAME.StartsWith(searchData.Trim())).ToList();
+                    objCountryDetails = objCountryDetails.Where(m => m.COUNTRYNAME.StartsWith(searchData.Trim())).ToList();
                 }
 
             }
-            return objContractAreaDetail;
+            return objCountryDetails;
         }
 
         /// <summary>
@@ -90,11 +90,11 @@ namespace ELVABEX.Web.BusinessLayer.Implementation
             {
                 // DeserializeObject without a type yields a JToken, so the member lookups through
                 // dynamic below are resolved at run time against the JSON property names.
-                dynamic stuff = JsonConvert.DeserializeObject(objResponse.Content.ToString());
-                if (stuff != null)
+                dynamic responseBody = JsonConvert.DeserializeObject(objResponse.Content.ToString());
+                if (responseBody != null)
                 {
                     status = true;
-                    msg = stuff.Message;
+                    msg = responseBody.Message;
                 }
                 
             }
@@ -102,15 +102,15 @@ namespace ELVABEX.Web.BusinessLayer.Implementation
         }
         public List<StateDetails> BindStateData(int ID, string searchData)
         {
-            List< StateDetails > objContractAreaDetail = null;
+            List< StateDetails > objStateDetails = null;
             Dictionary<string, object> Param = new Dictionary<string, object>();
             Param.Add("id", ID);
             IRestResponse objResponse = APIExecutor.Get(ConfigurationManager.AppSettings["APIURL"].ToString() + "Masters/GetStateDetails", Param,Token);
             if (objResponse != null && objResponse.StatusCode == HttpStatusCode.OK)
             {
-                objContractAreaDetail = APIResponse<StateDetails>.GetListResponse(objResponse.Content);
+                objStateDetails = APIResponse<StateDetails>.GetListResponse(objResponse.Content);
             }
-            return objContractAreaDetail;
+            return objStateDetails;
         }
 
         public bool SubmitState(StateDetails model, ref string msg)
@@ -119,11 +119,11 @@ namespace ELVABEX.Web.BusinessLayer.Implementation
             IRestResponse objResponse = APIExecutor<StateDetails>.Post(ConfigurationManager.AppSettings["APIURL"].ToString() + "Masters/SubmitStateDetails", model,Token);
             if (objResponse != null && objResponse.StatusCode == HttpStatusCode.OK)
             {
-                dynamic stuff = JsonConvert.DeserializeObject(objResponse.Content.ToString());
-                if (stuff != null)
+                dynamic responseBody = JsonConvert.DeserializeObject(objResponse.Content.ToString());
+                if (responseBody != null)
                 {
                     status = true;
-                    msg = stuff.Message;
+                    msg = responseBody.Message;
                 }
             }
             return status;
@@ -132,15 +132,15 @@ namespace ELVABEX.Web.BusinessLayer.Implementation
 
         public List<DistrictDetails> BindDistrictData(int ID, string searchData)
         {
-            List<DistrictDetails> objContractAreaDetail = null;
+            List<DistrictDetails> objDistrictDetails = null;
             Dictionary<string, object> Param = new Dictionary<string, object>();
             Param.Add("id", ID);
             IRestResponse objResponse = APIExecutor.Get(ConfigurationManager.AppSettings["APIURL"].ToString() + "Masters/GetDistrictDetails", Param,Token);
             if (objResponse != null && objResponse.StatusCode == HttpStatusCode.OK)
             {
-                objContractAreaDetail = APIResponse<DistrictDetails>.GetListResponse(objResponse.Content);
+                objDistrictDetails = APIResponse<DistrictDetails>.GetListResponse(objResponse.Content);
             }
-            return objContractAreaDetail;
+            return objDistrictDetails;
         }
 
 
@@ -150,26 +150,26 @@ namespace ELVABEX.Web.BusinessLayer.Implementation
             IRestResponse objResponse = APIExecutor<DistrictDetails>.Post(ConfigurationManager.AppSettings["APIURL"].ToString() + "Masters/SubmitDistrictDetails", model,Token);
             if (objResponse != null && objResponse.StatusCode == HttpStatusCode.OK)
             {
-                dynamic stuff = JsonConvert.DeserializeObject(objResponse.Content.ToString());
-                if (stuff != null)
+                dynamic responseBody = JsonConvert.DeserializeObject(objResponse.Content.ToString());
+                if (responseBody != null)
                 {
                     status = true;
-                    msg = stuff.Message;
+                    msg = responseBody.Message;
                 }
             }
             return status;
         }
         public List<CityDetails> BindCityData(int ID, string searchData)
         {
-            List<CityDetails> objContractAreaDetail = null;
+            List<CityDetails> objCityDetails = null;
             Dictionary<string, object> Param = new Dictionary<string, object>();
             Param.Add("id", ID);
             IRestResponse objResponse = APIExecutor.Get(ConfigurationManager.AppSettings["APIURL"].ToString() + "Masters/GetCityDetails", Param,Token);
             if (objResponse != null && objResponse.StatusCode == HttpStatusCode.OK)
             {
-                objContractAreaDetail = APIResponse<CityDetails>.GetListResponse(objResponse.Content);
+                objCityDetails = APIResponse<CityDetails>.GetListResponse(objResponse.Content);
             }
-            return objContractAreaDetail;
+            return objCityDetails;
         }
         public bool SubmitCity(CityDetails model, ref string msg) 
         {
@@ -177,26 +177,26 @@ namespace ELVABEX.Web.BusinessLayer.Implementation
             IRestResponse objResponse = APIExecutor<CityDetails>.Post(ConfigurationManager.AppSettings["APIURL"].ToString() + "Masters/SubmitCityDetails", model,Token);
             if (objResponse != null && objResponse.StatusCode == HttpStatusCode.OK)
             {
-                dynamic stuff = JsonConvert.DeserializeObject(objResponse.Content.ToString());
-                if (stuff != null)
+                dynamic responseBody = JsonConvert.DeserializeObject(objResponse.Content.ToString());
+                if (responseBody != null)
                 {
                     status = true;
-                    msg = stuff.Message;
+                    msg = responseBody.Message;
                 }
             }
             return status;
         }
         public List<HospitalDetails> BindHospitalData(int ID, string searchData)
         {
-            List<HospitalDetails> objContractAreaDetail = null;
+            List<HospitalDetails> objHospitalDetails = null;
             Dictionary<string, object> Param = new Dictionary<string, object>();
             Param.Add("id", ID);
             IRestResponse objResponse = APIExecutor.Get(ConfigurationManager.AppSettings["APIURL"].ToString() + "Masters/GetHospitalDetails", Param,Token);
             if (objResponse != null && objResponse.StatusCode == HttpStatusCode.OK)
             {
-                objContractAreaDetail = APIResponse<HospitalDetails>.GetListResponse(objResponse.Content);
+                objHospitalDetails = APIResponse<HospitalDetails>.GetListResponse(objResponse.Content);
             }
-            return objContractAreaDetail;
+            return objHospitalDetails;
         }
 
         public bool SubmitHospital(HospitalDetails model, ref string msg)
@@ -205,26 +205,26 @@ namespace ELVABEX.Web.BusinessLayer.Implementation
             IRestResponse objResponse = APIExecutor<HospitalDetails>.Post(ConfigurationManager.AppSettings["APIURL"].ToString() + "Masters/SubmitHospitalDetails", model,Token);
             if (objResponse != null && objResponse.StatusCode == HttpStatusCode.OK)
             {
-                dynamic stuff = JsonConvert.DeserializeObject(objResponse.Content.ToString());
-                if (stuff != null)
+                dynamic responseBody = JsonConvert.DeserializeObject(objResponse.Content.ToString());
+                if (responseBody != null)
                 {
                     status = true;
-                    msg = stuff.Message;
+                    msg = responseBody.Message;
                 }
             }
             return status;
         }
         public List<PoliceStationDetails> BindPoliceStaionData(int ID, string searchData)
         {
-            List<PoliceStationDetails> objContractAreaDetail = null;
+            List<PoliceStationDetails> objPoliceStationDetails = null;
             Dictionary<string, object> Param = new Dictionary<string, object>();
             Param.Add("id", ID);
             IRestResponse objResponse = APIExecutor.Get(ConfigurationManager.AppSettings["APIURL"].ToString() + "Masters/GetPoliceStationDetails", Param,Token);
             if (objResponse != null && objResponse.StatusCode == HttpStatusCode.OK)
             {
-                objContractAreaDetail = APIResponse<PoliceStationDetails>.GetListResponse(objResponse.Content);
+                objPoliceStationDetails = APIResponse<PoliceStationDetails>.GetListResponse(objResponse.Content);
             }
-            return objContractAreaDetail;
+            return objPoliceStationDetails;
         }
         public bool SubmitPoliceStation(PoliceStationDetails model, ref string msg) 
         {
@@ -232,26 +232,26 @@ namespace ELVABEX.Web.BusinessLayer.Implementation
             IRestResponse objResponse = APIExecutor<PoliceStationDetails>.Post(ConfigurationManager.AppSettings["APIURL"].ToString() + "Masters/SubmitPoliceStation", model,Token);
             if (objResponse != null && objResponse.StatusCode == HttpStatusCode.OK)
             {
-                dynamic stuff = JsonConvert.DeserializeObject(objResponse.Content.ToString());
-                if (stuff != null)
+                dynamic responseBody = JsonConvert.DeserializeObject(objResponse.Content.ToString());
+                if (responseBody != null)
                 {
                     status = true;
-                    msg = stuff.Message;
+                    msg = responseBody.Message;
                 }
             }
             return status;
         }
         public List<FireStationDetails> BindFireStaionData(int ID, string searchData)
         {
-            List<FireStationDetails> objContractAreaDetail = null;
+            List<FireStationDetails> objFireStationDetails = null;
             Dictionary<string, object> Param = new Dictionary<string, object>();
             Param.Add("id", ID);
             IRestResponse objResponse = APIExecutor.Get(ConfigurationManager.AppSettings["APIURL"].ToString() + "Masters/GetFireStationDetails", Param,Token);
             if (objResponse != null && objResponse.StatusCode == HttpStatusCode.OK)
             {
-                objContractAreaDetail = APIResponse<FireStationDetails>.GetListResponse(objResponse.Content);
+                objFireStationDetails = APIResponse<FireStationDetails>.GetListResponse(objResponse.Content);
             }
-            return objContractAreaDetail;
+            return objFireStationDetails;
         }
         public bool SubmitFireStation(FireStationDetails model, ref string msg)
         {
@@ -259,11 +259,11 @@ namespace ELVABEX.Web.BusinessLayer.Implementation
             IRestResponse objResponse = APIExecutor<FireStationDetails>.Post(ConfigurationManager.AppSettings["APIURL"].ToString() + "Masters/SubmitFireStationDetails", model,Token);
             if (objResponse != null && objResponse.StatusCode == HttpStatusCode.OK)
             {
-                dynamic stuff = JsonConvert.DeserializeObject(objResponse.Content.ToString());
-                if (stuff != null)
+                dynamic responseBody = JsonConvert.DeserializeObject(objResponse.Content.ToString());
+                if (responseBody != null)
                 {
                     status = true;
-                    msg = stuff.Message;
+                    msg = responseBody.Message;
                 }
             }
             return status;
@@ -288,15 +288,15 @@ namespace ELVABEX.Web.BusinessLayer.Implementation
 
         public List<CompanyMasterModel> BindCompanyMasterDetailsData()
         {
-            List<CompanyMasterModel> objBranchDetails = null;
+            List<CompanyMasterModel> objCompanyMasterDetails = null;
             // This overload takes no parameter dictionary, so only the token accompanies the
             // request.
             IRestResponse objResponse = APIExecutor.Get(ConfigurationManager.AppSettings["APIURL"].ToString() + "Masters/GetHRMS_CompanyMasterDetails",Token);
             if (objResponse != null && objResponse.StatusCode == HttpStatusCode.OK)
             {
-                objBranchDetails = APIResponse<CompanyMasterModel>.GetListResponse(objResponse.Content);
+                objCompanyMasterDetails = APIResponse<CompanyMasterModel>.GetListResponse(objResponse.Content);
             }
-            return objBranchDetails;
+            return objCompanyMasterDetails;
         }
 
         public List<CheckListReportInfo> GetCheckListReportInfos(CheckListReportReq model)
@@ -343,14 +343,14 @@ namespace ELVABEX.Web.BusinessLayer.Implementation
             IRestResponse objResponse = APIExecutor<RoutePlanDetails>.Post(ConfigurationManager.AppSettings["APIURL"].ToString() + "Masters/Submit_ELVABEX_routePlan", model,Token);
             if (objResponse != null && objResponse.StatusCode == HttpStatusCode.OK)
             {
-                dynamic stuff = JsonConvert.DeserializeObject(objResponse.Content.ToString());
-                if (stuff != null)
+                dynamic responseBody = JsonConvert.DeserializeObject(objResponse.Content.ToString());
+                if (responseBody != null)
                 {
                     status = true;
                     // The route endpoints return their text under lower-case "message", unlike the
                     // master-data submits, which read "Message". Keep each spelling matched to its
                     // endpoint.
-                    msg = stuff.message;
+                    msg = responseBody.message;
                 }
             }
             return status;
@@ -359,17 +359,17 @@ namespace ELVABEX.Web.BusinessLayer.Implementation
         {
             bool status = false;
             IRestResponse objResponse = APIExecutor<RouteVisitDetails>.Post(ConfigurationManager.AppSettings["APIURL"].ToString() + "Masters/SubmitModify_ELVABEX_visitPlan", model,Token);
-            dynamic stuff;
+            dynamic responseBody;
             if (objResponse != null && objResponse.StatusCode == HttpStatusCode.OK)
             {
-                stuff = JsonConvert.DeserializeObject(objResponse.Content.ToString());
-                if (stuff != null)
+                responseBody = JsonConvert.DeserializeObject(objResponse.Content.ToString());
+                if (responseBody != null)
                 {
                     status = true;
                     // When the body has no "message" property, the dynamic lookup yields null, and
                     // this fixed text is reported instead so the caller still gets a message on
                     // success.
-                    msg = stuff.message == null ? "Update Successfully" : stuff.message;
+                    msg = responseBody.message == null ? "Update Successfully" : responseBody.message;
                 }
             }
             
@@ -381,15 +381,15 @@ namespace ELVABEX.Web.BusinessLayer.Implementation
         /// </summary>
         public List<StateDetailss> BindStateDatafordashboard(int ID, string searchData)
         {
-            List<StateDetailss> objContractAreaDetail = null;
+            List<StateDetailss> objStateDetails = null;
             Dictionary<string, object> Param = new Dictionary<string, object>();
             Param.Add("id", ID);
             IRestResponse objResponse = APIExecutor.Get(ConfigurationManager.AppSettings["APIURL"].ToString() + "Masters/GetStateDetails", Param,Token);
             if (objResponse != null && objResponse.StatusCode == HttpStatusCode.OK)
             {
-                objContractAreaDetail = APIResponse<StateDetailss>.GetListResponse(objResponse.Content);
+                objStateDetails = APIResponse<StateDetailss>.GetListResponse(objResponse.Content);
             }
-            return objContractAreaDetail;
+            return objStateDetails;
         }
         public List<PanicDetails> GETPANICDATA(string stateId=null)
         {
@@ -436,15 +436,15 @@ namespace ELVABEX.Web.BusinessLayer.Implementation
         }
         public List<statewiserp> GetStatewiserps(string stateId = null)
         {
-            List<statewiserp> objstatewiserprpcount = null;
+            List<statewiserp> objstatewiserp = null;
             Dictionary<string, object> Param = new Dictionary<string, object>();
             Param.Add("stateId", stateId);
             IRestResponse objResponse = APIExecutor.Get(ConfigurationManager.AppSettings["APIURL"].ToString() + "Masters/Statewisecounts",Param,Token);
             if (objResponse != null && objResponse.StatusCode == HttpStatusCode.OK)
             {
-                objstatewiserprpcount = APIResponse<statewiserp>.GetListResponse(objResponse.Content);
+                objstatewiserp = APIResponse<statewiserp>.GetListResponse(objResponse.Content);
             }
-            return objstatewiserprpcount;
+            return objstatewiserp;
         }
         /// <summary>
         /// Type is the only filter sent. The same RouteVisitDetails shape is reused for the route,
@@ -520,26 +520,26 @@ namespace ELVABEX.Web.BusinessLayer.Implementation
         }
         public List<totalrpcount> GetstatewiseRPcount(string stateId = null)
         {
-            List<totalrpcount> objstatewiserprpcount = null;
+            List<totalrpcount> objstatewiserpcount = null;
             Dictionary<string, object> Param = new Dictionary<string, object>();
             Param.Add("stateId", stateId);
             IRestResponse objResponse = APIExecutor.Get(ConfigurationManager.AppSettings["APIURL"].ToString() + "Masters/Statewiserpcounts",Param,Token);
             if (objResponse != null && objResponse.StatusCode == HttpStatusCode.OK)
             {
-                objstatewiserprpcount = APIResponse<totalrpcount>.GetListResponse(objResponse.Content);
+                objstatewiserpcount = APIResponse<totalrpcount>.GetListResponse(objResponse.Content);
             }
-            return objstatewiserprpcount;
+            return objstatewiserpcount;
         }
         public List<Getstatusonlineformap> Getstatus()
         {
-            List<Getstatusonlineformap> Getstatus = null;
+            List<Getstatusonlineformap> objStatusOnlineForMap = null;
 
             IRestResponse objResponse = APIExecutor.Get(ConfigurationManager.AppSettings["APIURL"].ToString() + "Masters/RealTimeTrackingModel",Token);
             if (objResponse != null && objResponse.StatusCode == HttpStatusCode.OK)
             {
-                Getstatus = APIResponse<Getstatusonlineformap>.GetListResponse(objResponse.Content);
+                objStatusOnlineForMap = APIResponse<Getstatusonlineformap>.GetListResponse(objResponse.Content);
             }
-            return Getstatus;
+            return objStatusOnlineForMap;
         }
         public List<Getstatusonline> Statusonline(string stateId)
         {
@@ -548,20 +548,20 @@ namespace ELVABEX.Web.BusinessLayer.Implementation
             if(stateId == null) {
                 stateId = "0";
             }
-            List<Getstatusonline> Statusonline = null;
+            List<Getstatusonline> objStatusOnline = null;
             Dictionary<string, object> Param = new Dictionary<string, object>();
             Param.Add("stateId", stateId);
             IRestResponse objResponse = APIExecutor.Get(ConfigurationManager.AppSettings["APIURL"].ToString() + "Masters/Userstatusonline", Param,Token);
             if (objResponse != null && objResponse.StatusCode == HttpStatusCode.OK)
             {
-                Statusonline = APIResponse<Getstatusonline>.GetListResponse(objResponse.Content);
+                objStatusOnline = APIResponse<Getstatusonline>.GetListResponse(objResponse.Content);
             }
-            return Statusonline;
+            return objStatusOnline;
         }
         public List<Getstatuslowbattery> Statuslowbattery(string StateId)
         {
 
-            List<Getstatuslowbattery> Statuslowbattery = null;
+            List<Getstatuslowbattery> objStatusLowBattery = null;
             Dictionary<string, object> Param = new Dictionary<string, object>();
             // Parameter key casing differs between endpoints ("StateId" here, "stateId" and
             // "stateID" elsewhere). Each key is sent as spelled, so keep the spelling that the
@@ -570,9 +570,9 @@ namespace ELVABEX.Web.BusinessLayer.Implementation
             IRestResponse objResponse = APIExecutor.Get(ConfigurationManager.AppSettings["APIURL"].ToString() + "Masters/Userstatuslowbatter", Param,Token);
             if (objResponse != null && objResponse.StatusCode == HttpStatusCode.OK)
             {
-                Statuslowbattery = APIResponse<Getstatuslowbattery>.GetListResponse(objResponse.Content);
+                objStatusLowBattery = APIResponse<Getstatuslowbattery>.GetListResponse(objResponse.Content);
             }
-            return Statuslowbattery;
+            return objStatusLowBattery;
         }
         public List<GetRealtimepath> GetRealtimepathofrp(string empcode = null)
         {
@@ -605,13 +605,13 @@ namespace ELVABEX.Web.BusinessLayer.Implementation
             IRestResponse objResponse = APIExecutor<RouteVisitDetails>.Post(ConfigurationManager.AppSettings["APIURL"].ToString() + "Masters/SGMvisitPlan_Diversion", model, Token);
             if (objResponse != null && objResponse.StatusCode == HttpStatusCode.OK)
             {
-                dynamic stuff = JsonConvert.DeserializeObject(objResponse.Content.ToString());
-                if (stuff != null)
+                dynamic responseBody = JsonConvert.DeserializeObject(objResponse.Content.ToString());
+                if (responseBody != null)
                 {
                     status = true;
                     // Same fallback as for visit plan submits: a missing "message" is replaced by
                     // fixed success text.
-                    msg = stuff.message == null ? "Update Successfully" : stuff.message  ;
+                    msg = responseBody.message == null ? "Update Successfully" : responseBody.message  ;
                 }
             }
 
@@ -640,11 +640,11 @@ namespace ELVABEX.Web.BusinessLayer.Implementation
             IRestResponse objResponse = APIExecutor<RouteVisitDetails>.Post(ConfigurationManager.AppSettings["APIURL"].ToString() + "Masters/ELVABEX_getVisitDiverseRouteIngv", model, Token);
             if (objResponse != null && objResponse.StatusCode == HttpStatusCode.OK)
             {
-                dynamic stuff = JsonConvert.DeserializeObject(objResponse.Content.ToString());
-                if (stuff != null)
+                dynamic responseBody = JsonConvert.DeserializeObject(objResponse.Content.ToString());
+                if (responseBody != null)
                 {
                     status = true;
-                    msg = stuff.message;
+                    msg = responseBody.message;
                 }
             }
             return status;
@@ -655,7 +655,7 @@ namespace ELVABEX.Web.BusinessLayer.Implementation
         /// </summary>
         public IEnumerable<ProjectAuditData> GetELVABEX_GetAuditReportDetails(string VISITID,string DateOfVisit,string TimeOfVisit)
         {
-            List<ProjectAuditData> objRouteVisitDetails = null;
+            List<ProjectAuditData> objAuditData = null;
             Dictionary<string, object> Param = new Dictionary<string, object>();
             Param.Add("VISITID", VISITID);
             Param.Add("DateOfVisit", DateOfVisit);
@@ -663,9 +663,9 @@ namespace ELVABEX.Web.BusinessLayer.Implementation
             IRestResponse objResponse = APIExecutor.Get(ConfigurationManager.AppSettings["APIURL"].ToString() + "Masters/Get_AuditCheckListDeatils", Param,Token);
             if (objResponse != null && objResponse.StatusCode == HttpStatusCode.OK)
             {
-                objRouteVisitDetails = APIResponse<ProjectAuditData>.GetListResponse(objResponse.Content);
+                objAuditData = APIResponse<ProjectAuditData>.GetListResponse(objResponse.Content);
             }
-            return objRouteVisitDetails;
+            return objAuditData;
         }
         public IEnumerable<AlertType> GetAlertType()
         {
@@ -699,7 +699,7 @@ namespace ELVABEX.Web.BusinessLayer.Implementation
         }
         public List<Getstatusoffline> Get_StatusOffline(string StateId)
         {
-            List<Getstatusoffline> ObjHome = null;
+            List<Getstatusoffline> objStatusOffline = null;
             Dictionary<string, object> Param = new Dictionary<string, object>();
             // The key is spelled "stateID" and hits the same endpoint as GetStatusOffline, which
             // sends "stateId". Here the value is passed through unchanged, with no default for
@@ -708,13 +708,13 @@ namespace ELVABEX.Web.BusinessLayer.Implementation
             IRestResponse objResponse = APIExecutor.Get(ConfigurationManager.AppSettings["APIURL"].ToString() + "Masters/Userstatusoffline", Param,Token);
             if (objResponse != null && objResponse.StatusCode == HttpStatusCode.OK)
             {
-                ObjHome = APIResponse<Getstatusoffline>.GetListResponse(objResponse.Content);
+                objStatusOffline = APIResponse<Getstatusoffline>.GetListResponse(objResponse.Content);
             }
-            return ObjHome;
+            return objStatusOffline;
         }
         public List<GetOfflineUserMapHistory> Get_OfflineUserMapHistory(string Empcode=null,string FromDate = null, string ToDate = null)
         {
-            List<GetOfflineUserMapHistory> ObjHome = null;
+            List<GetOfflineUserMapHistory> objOfflineUserMapHistory = null;
             Dictionary<string, object> Param = new Dictionary<string, object>();
             Param.Add("EmpCode", Empcode);
             Param.Add("FromDate", FromDate);
@@ -722,33 +722,33 @@ namespace ELVABEX.Web.BusinessLayer.Implementation
             IRestResponse objResponse = APIExecutor.Get(ConfigurationManager.AppSettings["APIURL"].ToString() + "Masters/Get_OfflineUserMapHistory", Param,Token);
             if (objResponse != null && objResponse.StatusCode == HttpStatusCode.OK)
             {
-                ObjHome = APIResponse<GetOfflineUserMapHistory>.GetListResponse(objResponse.Content);
+                objOfflineUserMapHistory = APIResponse<GetOfflineUserMapHistory>.GetListResponse(objResponse.Content);
             }
-            return ObjHome;
+            return objOfflineUserMapHistory;
         }
         public List<Getstatusoffline> GetStatusOffline(string stateId="0")
         {
-            List<Getstatusoffline> Getstatus = null;
+            List<Getstatusoffline> objStatusOffline = null;
             Dictionary<string, object> Param = new Dictionary<string, object>();
             Param.Add("stateId", stateId);
             IRestResponse objResponse = APIExecutor.Get(ConfigurationManager.AppSettings["APIURL"].ToString() + "Masters/Userstatusoffline", Param, Token);
             if (objResponse != null && objResponse.StatusCode == HttpStatusCode.OK)
             {
-                Getstatus = APIResponse<Getstatusoffline>.GetListResponse(objResponse.Content);
+                objStatusOffline = APIResponse<Getstatusoffline>.GetListResponse(objResponse.Content);
             }
-            return Getstatus;
+            return objStatusOffline;
         }
         public List<_GetCityAgainstState> GetCityAgainstState(int stateId)
         {
-            List<_GetCityAgainstState> Getstatus = null;
+            List<_GetCityAgainstState> objCityAgainstState = null;
             Dictionary<string, object> Param = new Dictionary<string, object>();
             Param.Add("StateId", stateId);
             IRestResponse objResponse = APIExecutor.Get(ConfigurationManager.AppSettings["APIURL"].ToString() + "Masters/GetCityAgainstState", Param, Token);
             if (objResponse != null && objResponse.StatusCode == HttpStatusCode.OK)
             {
-                Getstatus = APIResponse<_GetCityAgainstState>.GetListResponse(objResponse.Content);
+                objCityAgainstState = APIResponse<_GetCityAgainstState>.GetListResponse(objResponse.Content);
             }
-            return Getstatus;
+            return objCityAgainstState;
         }
         /// <summary>
         /// stateId and CityId are ints, so they are always sent. A zero is passed through as a
@@ -761,7 +761,7 @@ namespace ELVABEX.Web.BusinessLayer.Implementation
             if(string.IsNullOrEmpty(Serach)) {
                 Serach= "0";
             }
-            List<exceptionalReport> Getstatus = null;
+            List<exceptionalReport> objExceptionalReport = null;
             Dictionary<string, object> Param = new Dictionary<string, object>();
             Param.Add("stateId", stateId);
             Param.Add("CityId", CityId);
@@ -771,9 +771,9 @@ namespace ELVABEX.Web.BusinessLayer.Implementation
             IRestResponse objResponse = APIExecutor.Get(ConfigurationManager.AppSettings["APIURL"].ToString() + "Masters/GetExceptionalReport", Param, Token);
             if (objResponse != null && objResponse.StatusCode == HttpStatusCode.OK)
             {
-                Getstatus = APIResponse<exceptionalReport>.GetListResponse(objResponse.Content);
+                objExceptionalReport = APIResponse<exceptionalReport>.GetListResponse(objResponse.Content);
             }
-            return Getstatus;
+            return objExceptionalReport;
         }
         public List<_ViewIncidentReports> ViewIncidentReports(int stateId, int CityId, String FromDate, String ToDate, String Serach = null)
         {
@@ -782,7 +782,7 @@ namespace ELVABEX.Web.BusinessLayer.Implementation
             {
                 Serach = "0";
             }
-            List<_ViewIncidentReports> Getstatus = null;
+            List<_ViewIncidentReports> objIncidentReports = null;
             Dictionary<string, object> Param = new Dictionary<string, object>();
             Param.Add("stateId", stateId);
             Param.Add("CityId", CityId);
@@ -792,63 +792,63 @@ namespace ELVABEX.Web.BusinessLayer.Implementation
             IRestResponse objResponse = APIExecutor.Get(ConfigurationManager.AppSettings["APIURL"].ToString() + "Masters/ViewIncidentReportsWithImages", Param, Token);
             if (objResponse != null && objResponse.StatusCode == HttpStatusCode.OK)
             {
-                Getstatus = APIResponse<_ViewIncidentReports>.GetListResponse(objResponse.Content);
+                objIncidentReports = APIResponse<_ViewIncidentReports>.GetListResponse(objResponse.Content);
             }
-            return Getstatus;
+            return objIncidentReports;
         }
         public List<GetRouteRealtimepath> ViewAssignSite(string Empcode = null)
         {
-            List<GetRouteRealtimepath> Getstatus = null;
+            List<GetRouteRealtimepath> objAssignedSites = null;
             Dictionary<string, object> Param = new Dictionary<string, object>();
             Param.Add("Empcode", Empcode);
             IRestResponse objResponse = APIExecutor.Get(ConfigurationManager.AppSettings["APIURL"].ToString() + "Masters/ViewAssignSite", Param, Token);
             if (objResponse != null && objResponse.StatusCode == HttpStatusCode.OK)
             {
-                Getstatus = APIResponse<GetRouteRealtimepath>.GetListResponse(objResponse.Content);
+                objAssignedSites = APIResponse<GetRouteRealtimepath>.GetListResponse(objResponse.Content);
             }
-            return Getstatus;
+            return objAssignedSites;
         }
         public List<_Get_CheckList> Get_CheckList()
         {
-            List<_Get_CheckList> Getstatus = null;
+            List<_Get_CheckList> objCheckList = null;
             IRestResponse objResponse = APIExecutor.Get(ConfigurationManager.AppSettings["APIURL"].ToString() + "Masters/Get_CheckList", Token);
             if (objResponse != null && objResponse.StatusCode == HttpStatusCode.OK)
             {
-                Getstatus = APIResponse<_Get_CheckList>.GetListResponse(objResponse.Content);
+                objCheckList = APIResponse<_Get_CheckList>.GetListResponse(objResponse.Content);
             }
-            return Getstatus;
+            return objCheckList;
         }
         public List<_GetSiteNameList> GetSiteNameList()
         {
-            List<_GetSiteNameList> Getstatus = null;
+            List<_GetSiteNameList> objSiteNameList = null;
             IRestResponse objResponse = APIExecutor.Get(ConfigurationManager.AppSettings["APIURL"].ToString() + "Masters/GetSiteNameList", Token);
             if (objResponse != null && objResponse.StatusCode == HttpStatusCode.OK)
             {
-                Getstatus = APIResponse<_GetSiteNameList>.GetListResponse(objResponse.Content);
+                objSiteNameList = APIResponse<_GetSiteNameList>.GetListResponse(objResponse.Content);
             }
-            return Getstatus;
+            return objSiteNameList;
         }
         public List<_Get_foUserList> Get_foUserList()
         {
-            List<_Get_foUserList> Getstatus = null;
+            List<_Get_foUserList> objFoUserList = null;
             IRestResponse objResponse = APIExecutor.Get(ConfigurationManager.AppSettings["APIURL"].ToString() + "Masters/Get_foUserList", Token);
             if (objResponse != null && objResponse.StatusCode == HttpStatusCode.OK)
             {
-                Getstatus = APIResponse<_Get_foUserList>.GetListResponse(objResponse.Content);
+                objFoUserList = APIResponse<_Get_foUserList>.GetListResponse(objResponse.Content);
             }
-            return Getstatus;
+            return objFoUserList;
         }
         public List<string> SaveManualReport(ReportData reportData)
         {
-            List<string> Getstatus = null;
+            List<string> objSaveResult = null;
             Dictionary<string, object> Param = new Dictionary<string, object>();
             Param.Add("reportData", reportData);
             IRestResponse objResponse = APIExecutor.Get(ConfigurationManager.AppSettings["APIURL"].ToString() + "Masters/Submit_ELVABEX_foSiteVisitJson", Param, Token);
             if (objResponse != null && objResponse.StatusCode == HttpStatusCode.OK)
             {
-                Getstatus = APIResponse<string>.GetListResponse(objResponse.Content);
+                objSaveResult = APIResponse<string>.GetListResponse(objResponse.Content);
             }
-            return Getstatus;
+            return objSaveResult;
         }
     }
 }

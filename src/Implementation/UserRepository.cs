@@ -77,8 +77,8 @@ namespace ELVABEX.Web.BusinessLayer.Implementation
             IRestResponse objResponse = APIExecutor<UserDetails>.Post(APIURL + "Masters/SubmitUserDetails?cmd=" + cmd, model, Token);
             if (objResponse != null && objResponse.StatusCode == HttpStatusCode.OK)
             {
-                dynamic stuff = JsonConvert.DeserializeObject(objResponse.Content.ToString());
-                if (stuff != null)
+                dynamic responseBody = JsonConvert.DeserializeObject(objResponse.Content.ToString());
+                if (responseBody != null)
                 {
                     status = true;
                 }

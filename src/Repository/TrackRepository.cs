@@ -32,16 +32,16 @@ namespace ELVABEX.Web.BusinessLayer.Repository
         /// </summary>
         public List<Getstatusonlineformap> Getstatus()
         {
-            List<Getstatusonlineformap> ordersmapmodel = null;
+            List<Getstatusonlineformap> objStatusOnlineForMap = null;
             // The config key is read again on every call, so a missing APIURL throws here rather
             // than at construction.
             var response = APIExecutor.Get(ConfigurationManager.AppSettings["APIURL"].ToString() + "Masters/RealTimeTrackingModel", Token);
 
             if (response?.StatusCode == System.Net.HttpStatusCode.OK)
             {
-                ordersmapmodel = APIResponse<Getstatusonlineformap>.GetListResponse(response.Content);
+                objStatusOnlineForMap = APIResponse<Getstatusonlineformap>.GetListResponse(response.Content);
             }
-            return ordersmapmodel;
+            return objStatusOnlineForMap;
         }
     }
 }
