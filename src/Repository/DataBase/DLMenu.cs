@@ -19,8 +19,7 @@ namespace ELVABEX.Web.BusinessLayer.Repository.DataBase
         {
             List<Menu> userMenus = new List<Menu>();
             List<SqlParameter> col_Parameters = new List<SqlParameter>();
-            SqlParameter objUserId = new SqlParameter("@UserID",UserId);
-            col_Parameters.Add(objUserId);
+            col_Parameters.Add(new SqlParameter("@UserID",UserId));
             try
             {
                 // The reader is disposed by the using block, which also releases the connection
@@ -106,7 +105,7 @@ namespace ELVABEX.Web.BusinessLayer.Repository.DataBase
 
             return ColMainmenus;
         }
-        public static bool DAL_SP_M_MAINMENU(MainMenu model, int DivisonID, ref string Msg)
+        public static bool DAL_SP_M_MAINMENU(MainMenu model, int MenuId, ref string Msg)
         {
             bool result = false;
             try
@@ -122,7 +121,7 @@ namespace ELVABEX.Web.BusinessLayer.Repository.DataBase
                 col_Parameters.Add(new SqlParameter("@MESSAGE", SqlDbType.VarChar, 100, ParameterDirection.Output, false, 10, 0, "", DataRowVersion.Proposed, 0));
                 col_Parameters[5].Direction = ParameterDirection.Output;
                 // The affected-row count is not used; only the output message decides the result.
-                int i = SqlHelper.ExecuteNonQuery(AppKey.DbConnectionString, CommandType.StoredProcedure, StoredProcedure.USP_M_MENUDATA, col_Parameters.ToArray());
+                SqlHelper.ExecuteNonQuery(AppKey.DbConnectionString, CommandType.StoredProcedure, StoredProcedure.USP_M_MENUDATA, col_Parameters.ToArray());
                 string result_Message = Convert.ToString(col_Parameters[5].Value);
                 if (result_Message != string.Empty)
                 {
@@ -220,7 +219,7 @@ namespace ELVABEX.Web.BusinessLayer.Repository.DataBase
                 // Index 7 is the eighth parameter, the output @MESSAGE; keep it in step with the
                 // list order.
                 col_Parameters[7].Direction = ParameterDirection.Output;
-                int i = SqlHelper.ExecuteNonQuery(AppKey.DbConnectionString, CommandType.StoredProcedure, StoredProcedure.GetSubmit_SubMenuDetails, col_Parameters.ToArray());
+                SqlHelper.ExecuteNonQuery(AppKey.DbConnectionString, CommandType.StoredProcedure, StoredProcedure.GetSubmit_SubMenuDetails, col_Parameters.ToArray());
 
                 string result_Message = Convert.ToString(col_Parameters[7].Value);
 
@@ -265,7 +264,7 @@ namespace ELVABEX.Web.BusinessLayer.Repository.DataBase
                 col_Parameters.Add(new SqlParameter("@MESSAGE", SqlDbType.VarChar, 100, ParameterDirection.Output, false, 10, 0, "", DataRowVersion.Proposed, 0));
                 // Index 6 is the output @MESSAGE, the seventh parameter added.
                 col_Parameters[6].Direction = ParameterDirection.Output;
-                int i = SqlHelper.ExecuteNonQuery(AppKey.DbConnectionString, CommandType.StoredProcedure, StoredProcedure.GetUSERS_MENURIGHTSINFO, col_Parameters.ToArray());
+                SqlHelper.ExecuteNonQuery(AppKey.DbConnectionString, CommandType.StoredProcedure, StoredProcedure.GetUSERS_MENURIGHTSINFO, col_Parameters.ToArray());
                 string result_Message = Convert.ToString(col_Parameters[6].Value);
                 if (result_Message != string.Empty)
                 {

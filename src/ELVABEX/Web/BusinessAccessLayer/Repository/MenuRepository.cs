@@ -51,9 +51,7 @@ namespace ELVABEX.Web.BusinessAccessLayer.Repository
         /// </summary>
         public bool SubmitMenuDetails(MainMenu _model, int MenuId, ref string Msg)
         {
-            bool IsSuccess = false;
-            IsSuccess = DLMenu.DAL_SP_M_MAINMENU(_model, MenuId, ref Msg);
-            return IsSuccess;
+            return DLMenu.DAL_SP_M_MAINMENU(_model, MenuId, ref Msg);
         }
         public List<SubMenuDetails> GetSubMenuDetails(SubMenuDetails subMenu)
         {
@@ -62,9 +60,7 @@ namespace ELVABEX.Web.BusinessAccessLayer.Repository
         }
         public bool Submit_SubMenuDetails(SubMenuDetails model, int SubmenuId, ref string Msg)
         {
-            bool IsSuccess = false;
-            IsSuccess = DLMenu.DAL_Submit_SubMenuDetails(model, SubmenuId, ref Msg);
-            return IsSuccess;
+            return DLMenu.DAL_Submit_SubMenuDetails(model, SubmenuId, ref Msg);
         }
         /// <summary>
         /// Marked obsolete, so any call to it raises a compiler warning.
@@ -76,14 +72,12 @@ namespace ELVABEX.Web.BusinessAccessLayer.Repository
         }
         public List<Menu_SubMenu> CHECKSUBMENURIGHTSINFO(MainMenu model)
         {
-            List<Menu_SubMenu> data = DLMenu.DAL_USERS_CHECKSUBMENURIGHTSINFO(model);
-            return data;
+            return DLMenu.DAL_USERS_CHECKSUBMENURIGHTSINFO(model);
         }
 
         public List<UserMenuRightsDetails> UserMenuRightsDetails(UserMenuRightsDetails _userMenuRightsDetails)
         {
-            List<UserMenuRightsDetails> _resData = DLMenu.DAL_UserMenuRightsDetails(_userMenuRightsDetails);
-            return _resData;
+            return DLMenu.DAL_UserMenuRightsDetails(_userMenuRightsDetails);
         }
 
     }
