@@ -23,7 +23,7 @@ namespace ELVABEX.Web.BusinessLayer.Interface
     /// </summary>
     public interface IMasterRepository
     {
-        #region Country Area-51
+        #region Country
         /// <summary>
         /// The master pairs share one shape: Bind takes an ID and search text, and Submit returns a
         /// bool and can hand back a message through ref msg.
@@ -32,7 +32,7 @@ namespace ELVABEX.Web.BusinessLayer.Interface
         bool SubmitCountry(CountryDetailsModel model, ref string msg);
         #endregion
 
-        #region State Area-51
+        #region Location masters
         List<StateDetails> BindStateData(int ID, string searchData);
         bool SubmitState(StateDetails model, ref string msg);
 
@@ -121,7 +121,7 @@ namespace ELVABEX.Web.BusinessLayer.Interface
         List<Totalsitescount> Getstatewisesitecount(string stateId = null);
         List<totalrpcount> GetstatewiseRPcount(string stateId = null);
 
-        #region Area-51
+        #region Observations and live status
         List<ChecklistObservationModel> Getobservationdata(string stateId = null, string fromDate = null, string toDate = null);
 
         /// <summary>
